@@ -128,7 +128,7 @@ namespace TeldaLin
                                     }
                                     catch (Exception e)
                                     {
-                                        rezultat.Insert(0, new KomunikatIAD(RodzajeKomunikatuIAD.Sukces, $"Błąd podczas synchronizacji użytkownika: '{nazwaPracownika}' w AD", e.ToString()));
+                                        rezultat.Insert(0, new KomunikatIAD(RodzajeKomunikatuIAD.Blad, $"Błąd podczas synchronizacji użytkownika: '{nazwaPracownika}' w AD", e.ToString()));
                                     }
                                     ilosc++;
                                 }
@@ -454,11 +454,11 @@ namespace TeldaLin
             }
             catch (DirectoryServicesCOMException e)
             {
-                rezultat.Insert(0, new KomunikatIAD(RodzajeKomunikatuIAD.Sukces, $"Błąd podczas aktualizacji użytkownika: '{pNazwaPracownika}' w AD", e.ToString()));
+                rezultat.Insert(0, new KomunikatIAD(RodzajeKomunikatuIAD.Blad, $"Błąd podczas aktualizacji użytkownika: '{pNazwaPracownika}' w AD", e.ToString()));
             }
             catch (Exception e)
             {
-                rezultat.Insert(0, new KomunikatIAD(RodzajeKomunikatuIAD.Sukces, $"Błąd podczas aktualizacji użytkownika: '{pNazwaPracownika}' w AD", e.ToString()));
+                rezultat.Insert(0, new KomunikatIAD(RodzajeKomunikatuIAD.Blad, $"Błąd podczas aktualizacji użytkownika: '{pNazwaPracownika}' w AD", e.ToString()));
             }
             return rezultat;
         }
@@ -484,7 +484,7 @@ namespace TeldaLin
         {
             var rezultat = $"CzyTest = '{CzyTest}'\r\nDomena = '{Domena}'\r\n" +
                 $"Gid = '{Gid}'\r\n" +
-                $"Nrewidy = '{Nrewidy}'\r\n" +
+                $"Nrewidy = '{String.Join(",", Nrewidy)}'\r\n" +
                 $"SciezkaLDAP = '{SciezkaLDAP}'\r\nUzytkownik = '{Uzytkownik}'\r\n";
             try
             {

@@ -21,7 +21,7 @@ namespace TeldaLin
 				var wybrany = _siatka.SelectedRows[0].DataBoundItem as InstancjaIAD;
 				if (wybrany != null)
 				{
-					KomunikatyIAD komunikaty = await wybrany.SynchronizujAsync();
+					KomunikatyIAD komunikaty = await wybrany.SynchronizujAsync(false);
 					using (var okienko = new OKomunikatyIAD(komunikaty))
 					{
 						okienko.ShowDialog(this);
