@@ -92,7 +92,8 @@ namespace TeldaLin.Testy
 				var tresc = (string)Assert.Single(Serwery.Wiersze("SELECT TRESC FROM K_PTRACE WHERE IDI = @P", instancja.Gid.ToString()))[0];
 				Assert.Contains("[Informacja]: Zakończono sesję synchronizacji AD", tresc);
 				Assert.Contains("Nrewidy = '101,102'", tresc);
-				Assert.Contains("[Sukces]: Dane użytkownika: '101 - Kowalski Jan (kierownik 0)' w AD są aktualne", tresc);
+				Assert.Contains("[Informacja]: Synchronizacja pracownika: 102 - Nowak Anna (kierownik 101)", tresc);
+				Assert.DoesNotContain("Synchronizacja pracownika: 103", tresc);
 				Assert.Contains("Nie określono identyfikatora konfiguracji", Uruchom("/C"));
 			}
 		}
