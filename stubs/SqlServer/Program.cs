@@ -235,7 +235,7 @@ sealed class SesjaTds(TcpClient pKlient, string pPlikBazy)
 				Koniec(w, pZnacznikKonca, (ushort)(czytelnik.RecordsAffected >= 0 ? 0x10 : 0), Math.Max(0, czytelnik.RecordsAffected));
 			}
 		}
-		catch (Exception e) when (e is SqliteException || e is FormatException || e is OverflowException)
+		catch (SqliteException e)
 		{
 			Blad(w, e.Message, pZnacznikKonca);
 		}
