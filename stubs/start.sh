@@ -8,8 +8,8 @@ katalog=/tmp/teldalin
 port_sql=${TELDALIN_PORT_SQL:-14330}
 port_ldap=${TELDALIN_PORT_LDAP:-3890}
 mkdir -p "$katalog"
-czekaj() { for _ in $(seq 100); do (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null && return 0; sleep 0.2; done; echo "Port $1 nie odpowiada" >&2; return 1; }
 dziala() { (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null; }
+czekaj() { for _ in $(seq 100); do dziala "$1" && return 0; sleep 0.2; done; echo "Port $1 nie odpowiada" >&2; return 1; }
 
 if ! dziala "$port_sql"; then
 	dotnet build stubs/SqlServer -c Release -o "$katalog/sqlserver" -v q -nologo >/dev/null
