@@ -67,7 +67,7 @@ namespace TeldaLin
             {
                 komunikaty.Add(new KomunikatIAD(RodzajeKomunikatuIAD.Blad, "Nie określono bazy danych").UstawWlasciwosc(nameof(StringPolaczenia)));
             }
-            if (scsb.IntegratedSecurity && !String.IsNullOrWhiteSpace(scsb.UserID))
+            if (!scsb.IntegratedSecurity && String.IsNullOrWhiteSpace(scsb.UserID))
             {
                 komunikaty.Add(new KomunikatIAD(RodzajeKomunikatuIAD.Blad, "Nie określono użytkownika").UstawWlasciwosc(nameof(StringPolaczenia)));
             }
@@ -175,24 +175,23 @@ namespace TeldaLin
             KomunikatyIAD rezultat = new KomunikatyIAD();
             try
             {
-                DirectoryEntry de = DajPolaczenie();
+                using DirectoryEntry de = DajPolaczenie();
 
                 String sciezkaPrzelozonego = null;
                 if (pPrzelozony > 0)
                 {
-                    DirectorySearcher dsPrzelozony = new DirectorySearcher(de)
+                    using DirectorySearcher dsPrzelozony = new DirectorySearcher(de)
                     {
                         Filter = $"(&(objectClass=user)(initials={pPrzelozony}))"
                     };
-                    SearchResultCollection wyszukanyPrzelozony;
-                    wyszukanyPrzelozony = dsPrzelozony.FindAll();
+                    using SearchResultCollection wyszukanyPrzelozony = dsPrzelozony.FindAll();
                     if (wyszukanyPrzelozony.Count == 0)
                     {
                         rezultat.Insert(0, new KomunikatIAD(RodzajeKomunikatuIAD.Blad, $"Nie zaktualizowano wpisu o przełożonym (manager) użytkownika: '{pNazwaPracownika}' w AD.", $"Nie znaleziono przełożonego o numerze: '{pPrzelozony}'"));
                     }
                     else if (wyszukanyPrzelozony.Count == 1)
                     {
-                        DirectoryEntry deuPrzelozony = wyszukanyPrzelozony[0].GetDirectoryEntry();
+                        using DirectoryEntry deuPrzelozony = wyszukanyPrzelozony[0].GetDirectoryEntry();
                         sciezkaPrzelozonego = deuPrzelozony.Properties["distinguishedName"]?.Value.ToString();
                     }
                     else
@@ -200,7 +199,7 @@ namespace TeldaLin
                         rezultat.Insert(0, new KomunikatIAD(RodzajeKomunikatuIAD.Blad, $"Nie zaktualizowano wpisu o przełożonym (manager) użytkownika: '{pNazwaPracownika}' w AD.", $"Znaleziono więcej niż jednego przełożonego o numerze: '{pPrzelozony}'"));
                     }
                 }
-                DirectorySearcher ds = new DirectorySearcher(de)
+                using DirectorySearcher ds = new DirectorySearcher(de)
                 {
                     Filter = $"(&(objectClass=user)(initials={pNrewid}))"
                 };
@@ -208,15 +207,14 @@ namespace TeldaLin
                 ds.PropertiesToLoad.Add("manager");
                 ds.PropertiesToLoad.Add("physicalDeliveryOfficeName");
                 ds.PropertiesToLoad.Add("title");
-                SearchResultCollection wyszukany;
-                wyszukany = ds.FindAll();
+                using SearchResultCollection wyszukany = ds.FindAll();
                 if (wyszukany.Count == 0)
                 {
                     rezultat.Insert(0, new KomunikatIAD(RodzajeKomunikatuIAD.Blad, $"W AD nie znaleziono użytkownika: '{pNazwaPracownika}'"));
                 }
                 else if (wyszukany.Count == 1)
                 {
-                    DirectoryEntry dea = wyszukany[0].GetDirectoryEntry();
+                    using DirectoryEntry dea = wyszukany[0].GetDirectoryEntry();
                     System.Text.StringBuilder logZmian = new System.Text.StringBuilder();
                     if (pOffice != null)
                     {

@@ -37,13 +37,13 @@ namespace TeldaLin
         /// </summary>
         public KomunikatyIAD Insert(int pIndex, IEnumerable<KomunikatIAD> pKomunikaty, bool pCzyBezKolowania = false)
         {
-            // Every item goes in at the same index, so a batch ends up in reverse order: inserting
-            // A, B at 0 gives B, A. A null pKomunikaty throws.
+            // Items go in one after another from pIndex, so a batch keeps its order: inserting
+            // A, B at 0 gives A, B. A null pKomunikaty throws.
             foreach (var k in pKomunikaty)
             {
                 // Without pCzyBezKolowania the list holds copies, so later changes to the source
                 // messages are not seen here.
-                base.Insert(pIndex, pCzyBezKolowania ? k : k.Klonuj());
+                base.Insert(pIndex++, pCzyBezKolowania ? k : k.Klonuj());
             }
             return this;
         }

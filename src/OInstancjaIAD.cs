@@ -199,7 +199,9 @@ namespace TeldaLin
 					}
 					finally
 					{
-						_dyspozytor.Invoke(() => _informacja.Text = string.Empty);
+						// A refused save keeps its reason on screen.
+						if (!ee.Cancel)
+							_dyspozytor.Invoke(() => _informacja.Text = string.Empty);
 						_dyspozytor.Invoke(() => _informacja.Refresh());
 						_dyspozytor.Invoke(() => this.Cursor = Cursors.Default);
 					}

@@ -21,10 +21,17 @@ namespace TeldaLin
 				var wybrany = _siatka.SelectedRows[0].DataBoundItem as InstancjaIAD;
 				if (wybrany != null)
 				{
-					KomunikatyIAD komunikaty = await wybrany.SynchronizujAsync(false);
-					using (var okienko = new OKomunikatyIAD(komunikaty))
+					try
 					{
-						okienko.ShowDialog(this);
+						KomunikatyIAD komunikaty = await wybrany.SynchronizujAsync(false);
+						using (var okienko = new OKomunikatyIAD(komunikaty))
+						{
+							okienko.ShowDialog(this);
+						}
+					}
+					catch (Exception wyjatek)
+					{
+						wyjatek.Obsluz("Nie można uruchomić synchronizacji");
 					}
 				}
 			}

@@ -46,7 +46,7 @@ namespace TeldaLin
                 tdes.Key = key;
                 tdes.Mode = CipherMode.ECB;
                 byte[] data = Convert.FromBase64String(pString);
-                String tekst = Encoding.ASCII.GetString(tdes.CreateDecryptor().TransformFinalBlock(data, 0, data.Length));
+                String tekst = Encoding.UTF8.GetString(tdes.CreateDecryptor().TransformFinalBlock(data, 0, data.Length));
                 tdes = null;
                 return tekst;
             }
@@ -88,7 +88,7 @@ namespace TeldaLin
 
             tdes.Key = key;
             tdes.Mode = CipherMode.ECB;
-            byte[] data = Encoding.ASCII.GetBytes(pString);
+            byte[] data = Encoding.UTF8.GetBytes(pString);
             return Convert.ToBase64String(tdes.CreateEncryptor().TransformFinalBlock(data, 0, data.Length));
         }
     }

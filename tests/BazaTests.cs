@@ -1,6 +1,8 @@
 using System;
 using System.Data.SqlClient;
+using System.Reflection;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using Xunit;
 
 namespace TeldaLin.Testy
@@ -39,7 +41,18 @@ namespace TeldaLin.Testy
 			using (var polaczenie = new SqlConnection(Serwery.StringPolaczenia))
 				polaczenie.Open();
 			var bezSerwera = new SqlConnectionStringBuilder(Serwery.StringPolaczenia) { DataSource = "127.0.0.1,1", ConnectTimeout = 3 };
-			Assert.Throws<SqlException>(() => new SqlConnection(bezSerwera.ConnectionString).Open());
+			var blad = Assert.Throws<SqlException>(() => new SqlConnection(bezSerwera.ConnectionString).Open());
+
+			var instancja = Serwery.NowaInstancja();
+			instancja.StringPolaczenia = bezSerwera.ConnectionString;
+			using (var okno = new OInstancjaIAD(instancja))
+			{
+				okno.Show();
+				okno.DialogResult = DialogResult.OK;
+				okno.Close();
+				Assert.True(okno.Visible);
+				Assert.StartsWith(blad.Message, ((Label)typeof(OInstancjaIAD).GetField("_informacja", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(okno)).Text);
+			}
 		}
 	}
 }

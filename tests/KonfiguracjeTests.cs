@@ -11,14 +11,14 @@ namespace TeldaLin.Testy
 		{
 			using (new KopiaUstawien())
 			{
-				var instancje = new InstancjeIAD { Serwery.NowaInstancja(), new InstancjaIAD { Domena = "beta.office", Haslo = "Tajne!1", Nrewidy = { 7, 3 } } };
+				var instancje = new InstancjeIAD { Serwery.NowaInstancja(), new InstancjaIAD { Domena = "beta.office", Haslo = "Tajne!żółć1", Nrewidy = { 7, 3 } } };
 				Assert.True(instancje.Zapisz());
 
 				var plik = File.ReadAllText(UstawieniaIAD.PlikUstawien);
-				Assert.DoesNotContain("Tajne!1", plik);
+				Assert.DoesNotContain("Tajne!żółć1", plik);
 				Assert.DoesNotContain("Haslo123", plik);
-				Assert.Contains("Tajne!1".SzyfrujString(), plik);
-				Assert.Equal("Tajne!1", instancje[1].Haslo);
+				Assert.Contains("Tajne!żółć1".SzyfrujString(), plik);
+				Assert.Equal("Tajne!żółć1", instancje[1].Haslo);
 
 				var wczytane = InstancjeIAD.Zaladuj();
 				Assert.Equal(instancje.Select(z => z + z.Haslo + z.StringPolaczenia), wczytane.Select(z => z + z.Haslo + z.StringPolaczenia));

@@ -71,11 +71,12 @@ namespace TeldaLin.Testy
 		{
 			var instancja = Serwery.NowaInstancja(true);
 			instancja.SciezkaLDAP = "";
-			instancja.StringPolaczenia = "Data Source=127.0.0.1,1;Initial Catalog=KADRY";
+			instancja.Uzytkownik = "";
+			instancja.StringPolaczenia = "Data Source=127.0.0.1,1;Initial Catalog=KADRY;User ID=sa";
 
 			var komunikaty = await instancja.SynchronizujAsync(true);
 
-			Assert.Equal(new[] { "Zakończono synchronizację z AD: 'acme.office'", "Nie określono ścieżki LDAP", "Rozpoczęto synchronizację z AD: 'acme.office'" }, komunikaty.Select(k => k.Tytul));
+			Assert.Equal(new[] { "Zakończono synchronizację z AD: 'acme.office'", "Nie określono ścieżki LDAP", "Nie określono użytkwonika", "Rozpoczęto synchronizację z AD: 'acme.office'" }, komunikaty.Select(k => k.Tytul));
 		}
 
 		[Fact]
