@@ -133,8 +133,8 @@ namespace TeldaLin {
             }
         }
         
-        /// <summary>Zapisz login sesji w gidzie aplikacji</summary>
-        /// <param name="pUstawienia">Konfiguracja z parametrami do wpisania do pracy</param>
+        /// <summary>Zapisuje log sesji do śladu konfiguracji</summary>
+        /// <param name="pUstawienia">Konfiguracja, do której śladu wpisywany jest log</param>
         public static void ZapiszLogSesji(InstancjaIAD pUstawienia) {
             // Entries are inserted at index 0, so the log is kept newest first. This closing entry
             // is added before the write so that it is saved with the log.
@@ -143,7 +143,7 @@ namespace TeldaLin {
                         && (string.IsNullOrWhiteSpace(pUstawienia.StringPolaczenia) == false) 
                         && (LogSesji.Count > 0))) {
                 //// przepisujemy informację z logu sesji do dziennika
-                System.Threading.Tasks.Task.Run(() => LogSesji.WpiszDoPraceAsync("", pUstawienia)).Wait();
+                System.Threading.Tasks.Task.Run(() => LogSesji.WpiszDoSladuAsync("", pUstawienia)).Wait();
             }
             // The log is cleared even when nothing was written because there is no connection
             // string, so those entries are dropped.

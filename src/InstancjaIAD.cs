@@ -153,7 +153,7 @@ namespace TeldaLin
                     $"Zakończono synchronizację z AD: '{Domena}'",
                     $"Zakończono o {koniec:HH:mm:ss (yyyy.MM.dd)}, w czasie: {(start - koniec).ToString("hh\\:mm\\:ss")}, przetwarzając {ilosc} pracowników"));
                 if (!pCzyCichTryb)
-                    await rezultat.WpiszDoPraceAsync($"Przeprowadzono synchronizację z AD: '{Domena}'", this);
+                    await rezultat.WpiszDoSladuAsync($"Przeprowadzono synchronizację z AD: '{Domena}'", this);
                 foreach (var k in rezultat)
                 {
                     System.Diagnostics.Trace.WriteLine($"{k.Rodzaj}: {k.Tytul}\r\n{k.Tresc}");

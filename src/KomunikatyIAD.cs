@@ -51,21 +51,21 @@ namespace TeldaLin
         /// <summary>
         /// Wpisuje komunikaty do śladu.
         /// </summary>
-        public async Task WpiszDoPraceAsync(string pTytul, InstancjaIAD pInstancja)
+        public async Task WpiszDoSladuAsync(string pTytul, InstancjaIAD pInstancja)
         {
             if (pInstancja == null)
                 return;
             using (var polaczenie = new SqlConnection(pInstancja.StringPolaczenia))
             {
                 await polaczenie.OpenAsync();
-                await WpiszDoPraceAsync(pTytul, polaczenie, pInstancja.Gid);
+                await WpiszDoSladuAsync(pTytul, polaczenie, pInstancja.Gid);
             }
         }
 
         /// <summary>
         /// Wpisuje komunikaty do śladu.
         /// </summary>
-        public async Task WpiszDoPraceAsync(string pTytul, SqlConnection pPolaczenie, Guid pGidInstancji)
+        public async Task WpiszDoSladuAsync(string pTytul, SqlConnection pPolaczenie, Guid pGidInstancji)
         {
             if (pPolaczenie == null)
                 return;

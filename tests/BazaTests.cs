@@ -10,13 +10,13 @@ namespace TeldaLin.Testy
 	public class BazaTests
 	{
 		[Fact]
-		public async Task WpiszDoPraceAsync_zapisuje_jeden_wiersz_ze_wszystkimi_komunikatami()
+		public async Task WpiszDoSladuAsync_zapisuje_jeden_wiersz_ze_wszystkimi_komunikatami()
 		{
 			var instancja = Serwery.NowaInstancja();
 			var dlugi = new string('ż', 4500);
 			var komunikaty = new KomunikatyIAD { new KomunikatIAD(RodzajeKomunikatuIAD.Blad, "Pierwszy", "linia 1\nlinia 2"), new KomunikatIAD(RodzajeKomunikatuIAD.Sukces, "Drugi", dlugi) };
 
-			await komunikaty.WpiszDoPraceAsync("Ślad testowy", instancja);
+			await komunikaty.WpiszDoSladuAsync("Ślad testowy", instancja);
 
 			var wiersz = Assert.Single(Serwery.Wiersze("SELECT TYTUL, RODZAJ, TRESC FROM K_PTRACE WHERE IDI = @P", instancja.Gid.ToString()));
 			var n = Environment.NewLine;
