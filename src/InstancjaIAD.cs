@@ -77,10 +77,10 @@ namespace TeldaLin
         /// <summary>
         /// Uruchamia synchronizację danych pracownika w AD
         /// </summary>
-        /// <param name="pCzyCichTryb">Czy w cichym trybie</param>
+        /// <param name="pCzyCichyTryb">Czy w cichym trybie</param>
         /// <param name="pToken">Token</param>
         /// <returns>Komunikaty po uruchomieniu synchronizacji</returns>
-        public async Task<KomunikatyIAD> SynchronizujAsync(Boolean pCzyCichTryb, CancellationToken pToken = new CancellationToken())
+        public async Task<KomunikatyIAD> SynchronizujAsync(Boolean pCzyCichyTryb, CancellationToken pToken = new CancellationToken())
         {
             if (_czyTrwaSynchronizacja)
                 return new KomunikatyIAD();
@@ -152,7 +152,7 @@ namespace TeldaLin
                 rezultat.Insert(0, new KomunikatIAD(RodzajeKomunikatuIAD.Informacja,
                     $"Zakończono synchronizację z AD: '{Domena}'",
                     $"Zakończono o {koniec:HH:mm:ss (yyyy.MM.dd)}, w czasie: {(start - koniec).ToString("hh\\:mm\\:ss")}, przetwarzając {ilosc} pracowników"));
-                if (!pCzyCichTryb)
+                if (!pCzyCichyTryb)
                     await rezultat.WpiszDoSladuAsync($"Przeprowadzono synchronizację z AD: '{Domena}'", this);
                 foreach (var k in rezultat)
                 {

@@ -35,15 +35,15 @@ namespace TeldaLin
         /// <summary>
         /// Wstawia komunikaty do kolekcji w pVar lub głębokie kopie.
         /// </summary>
-        public KomunikatyIAD Insert(int pIndex, IEnumerable<KomunikatIAD> pKomunikaty, bool pCzyBezKolowania = false)
+        public KomunikatyIAD Insert(int pIndex, IEnumerable<KomunikatIAD> pKomunikaty, bool pCzyBezKlonowania = false)
         {
             // Items go in one after another from pIndex, so a batch keeps its order: inserting
             // A, B at 0 gives A, B. A null pKomunikaty throws.
             foreach (var k in pKomunikaty)
             {
-                // Without pCzyBezKolowania the list holds copies, so later changes to the source
+                // Without pCzyBezKlonowania the list holds copies, so later changes to the source
                 // messages are not seen here.
-                base.Insert(pIndex++, pCzyBezKolowania ? k : k.Klonuj());
+                base.Insert(pIndex++, pCzyBezKlonowania ? k : k.Klonuj());
             }
             return this;
         }
@@ -111,14 +111,14 @@ namespace TeldaLin
         /// <summary>
         /// Zastępuje kolekcję w tym obiekcie kolekcją komunikatów w pVar lub głębokie kopie.
         /// </summary>
-        public KomunikatyIAD Zastap(IEnumerable<KomunikatIAD> pKomunikaty, bool pCzyBezKolowania = false)
+        public KomunikatyIAD Zastap(IEnumerable<KomunikatIAD> pKomunikaty, bool pCzyBezKlonowania = false)
         {
             // Clearing comes first, so passing this same list as pKomunikaty leaves it empty, and
             // a null source throws after the clear.
             this.Clear();
             foreach (var k in pKomunikaty)
             {
-                this.Add(pCzyBezKolowania ? k : k.Klonuj());
+                this.Add(pCzyBezKlonowania ? k : k.Klonuj());
             }
             return this;
         }
