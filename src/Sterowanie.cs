@@ -22,7 +22,7 @@ namespace TeldaLin
             var wynik = new InstancjeIAD();
             // Each item is copied with its own Klonuj, so the copy shares no instance objects with
             // this list.
-            foreach (var pItem in this) wynik.Add(pItem.Klonuj());
+            foreach (var instancja in this) wynik.Add(instancja.Klonuj());
             return wynik;
         }
 
@@ -52,12 +52,12 @@ namespace TeldaLin
             {
                 var wynik = JsonConvert.DeserializeObject<InstancjeIAD>(File.ReadAllText(pPlik, Encoding.UTF8));
 
-                foreach (var pInstancja in wynik)
+                foreach (var instancja in wynik)
                 {
                     // The file stores Haslo and StringPolaczenia encrypted by Zapisz, so they are
                     // decrypted here right after reading; every other field is used as read.
-                    pInstancja.Haslo = pInstancja.Haslo.DeszyfrujString();
-                    pInstancja.StringPolaczenia = pInstancja.StringPolaczenia.DeszyfrujString();
+                    instancja.Haslo = instancja.Haslo.DeszyfrujString();
+                    instancja.StringPolaczenia = instancja.StringPolaczenia.DeszyfrujString();
                 }
 
                 return wynik;
@@ -91,11 +91,11 @@ namespace TeldaLin
                 // instances holding ciphertext.
                 var wynik = (InstancjeIAD)Clone();
 
-                foreach (var pInstancja in wynik)
+                foreach (var instancja in wynik)
                 {
                     //zaszyfruj haslo
-                    pInstancja.Haslo = pInstancja.Haslo.SzyfrujString();
-                    pInstancja.StringPolaczenia = pInstancja.StringPolaczenia.SzyfrujString();
+                    instancja.Haslo = instancja.Haslo.SzyfrujString();
+                    instancja.StringPolaczenia = instancja.StringPolaczenia.SzyfrujString();
                 }
 
                 //serializuj
@@ -124,8 +124,8 @@ namespace TeldaLin
             {
                 // Clones are added by default so later edits to the source objects do not reach
                 // this list; pCzyBezKlonowania shares the same objects instead.
-                foreach (var pUstawienie in pUstawienia)
-                    Add(pCzyBezKlonowania ? pUstawienie : pUstawienie.Klonuj());
+                foreach (var ustawienie in pUstawienia)
+                    Add(pCzyBezKlonowania ? ustawienie : ustawienie.Klonuj());
             }
 
             return this;
