@@ -113,45 +113,45 @@ namespace TeldaLin
 			trescBinding.Format += NrewidyFormat;
 			trescBinding.Parse += NrewidyParse;
 			_nrewidy.DataBindings.Add(trescBinding);
-			_czyTest.CheckedChanged += (by, z) =>
+			_czyTest.CheckedChanged += (sender, args) =>
 			{
 				// Pushes the value into the instance at once, so Kontroluj checks what is on
 				// screen rather than the last validated value.
 				_czyTest.DataBindings[0].WriteValue();
 				Kontroluj();
 			};
-			_domena.TextChanged += (ec, z) =>
+			_domena.TextChanged += (sender, args) =>
 			{
 				_domena.DataBindings[0].WriteValue();
 				Kontroluj();
 			};
-			_haslo.TextChanged += (ed, z) =>
+			_haslo.TextChanged += (sender, args) =>
 			{
 				_haslo.DataBindings[0].WriteValue();
 				Kontroluj();
 			};
-			_sciezkaLDAP.TextChanged += (ef, z) =>
+			_sciezkaLDAP.TextChanged += (sender, args) =>
 			{
 				_sciezkaLDAP.DataBindings[0].WriteValue();
 				Kontroluj();
 			};
-			_stringPolaczenia.PropertyValueChanged += (eg, z) =>
+			_stringPolaczenia.PropertyValueChanged += (sender, args) =>
 			{
 				// The grid edits the builder, not the instance, so the rebuilt connection string
 				// has to be copied back by hand before checking.
 				_instancjaIAD.StringPolaczenia = _budowniczy.ConnectionString;
 				Kontroluj();
 			};
-			_uzytkownik.TextChanged += (eh, z) =>
+			_uzytkownik.TextChanged += (sender, args) =>
 			{
 				_uzytkownik.DataBindings[0].WriteValue();
 				Kontroluj();
 			};
-			this.Shown += (ei, z) =>
+			this.Shown += (sender, args) =>
 			{
 				Kontroluj();
 			};
-			this.FormClosing += (sender, ee) =>
+			this.FormClosing += (sender, args) =>
 			{
 				if (this.DialogResult == DialogResult.OK)
 				{
@@ -172,7 +172,7 @@ namespace TeldaLin
 							_dyspozytor.Invoke(() => _informacja.Text = "Konfiguracja jest błędna");
 							_dyspozytor.Invoke(() => _informacja.Refresh());
 							// Cancelling the close keeps the dialog open after Zapisz.
-							ee.Cancel = true;
+							args.Cancel = true;
 							return;
 						}
 
@@ -194,13 +194,13 @@ namespace TeldaLin
 						{
 							_dyspozytor.Invoke(() => _informacja.Text = x.Message);
 							_dyspozytor.Invoke(() => _informacja.Refresh());
-							ee.Cancel = true;
+							args.Cancel = true;
 						}
 					}
 					finally
 					{
 						// A refused save keeps its reason on screen.
-						if (!ee.Cancel)
+						if (!args.Cancel)
 							_dyspozytor.Invoke(() => _informacja.Text = string.Empty);
 						_dyspozytor.Invoke(() => _informacja.Refresh());
 						_dyspozytor.Invoke(() => this.Cursor = Cursors.Default);

@@ -29,7 +29,7 @@ namespace TeldaLin
 		{
 			base.OnLoad(e);
 
-			_drukujPrzycisk.Click += (ed, z) => { Drukuj(); };
+			_drukujPrzycisk.Click += (sender, args) => { Drukuj(); };
 			_koniecPrzycisk.DialogResult = DialogResult.Cancel;
 			_zrodlo = new BindingSource(_komunikaty, null);
 
@@ -46,11 +46,11 @@ namespace TeldaLin
 			_siatka.Columns.Add(new DataGridViewTextBoxColumn() { AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells, DataPropertyName = "Rodzaj", HeaderText = "Rodzaj", Name = "Rodzaj", });
 			_siatka.Columns.Add(new DataGridViewTextBoxColumn() { AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill, DataPropertyName = "Tytul", HeaderText = "Tytuł", Name = "Tytul", });
 			_siatka.DataSource = _zrodlo;
-			_siatka.SelectionChanged += (ec, z) => { WyswietlTresc(); };
+			_siatka.SelectionChanged += (sender, args) => { WyswietlTresc(); };
 
 			// Fills the text box for the row already selected when the form first appears, before
 			// any selection change.
-			Shown += (ed, z) => { WyswietlTresc(); };
+			Shown += (sender, args) => { WyswietlTresc(); };
 		}
 
 		private void WyswietlTresc()

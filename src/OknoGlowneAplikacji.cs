@@ -206,14 +206,14 @@ namespace TeldaLin
 			CancelButton = _koniecPrzycisk;
 			Text += " (" + UstawieniaIAD.PlikUstawien + ")";
 
-			_dodajPrzycisk.Click += (ed, z) => { Dodaj(); };
-			_edytujPrzycisk.Click += (ee, z) => { Edytuj(); };
-			_koniecPrzycisk.Click += (ef, z) => { Close(); };
-			_uruchomSynchronizacjeEMK.Click += (eg, z) => { UruchomSynchronizacje(); };
-			_usunPrzycisk.Click += (eh, z) => { Usun(); };
+			_dodajPrzycisk.Click += (sender, args) => { Dodaj(); };
+			_edytujPrzycisk.Click += (sender, args) => { Edytuj(); };
+			_koniecPrzycisk.Click += (sender, args) => { Close(); };
+			_uruchomSynchronizacjeEMK.Click += (sender, args) => { UruchomSynchronizacje(); };
+			_usunPrzycisk.Click += (sender, args) => { Usun(); };
 			_wersjaNapis.Text = "Wersja: " + Application.ProductVersion;
 
-			Shown += (ei, z) => { Odswiez(); };
+			Shown += (sender, args) => { Odswiez(); };
 
 			_siatka.MultiSelect = false;
 			_siatka.AllowUserToResizeRows = false;
@@ -230,7 +230,7 @@ namespace TeldaLin
 
 			_siatka.DataSource = _zrodlo;
 
-			_siatka.CellDoubleClick += (ej, z) => { Edytuj(); };
+			_siatka.CellDoubleClick += (sender, args) => { Edytuj(); };
 		}//OnLoad
 
 		private void Usun()
