@@ -109,10 +109,10 @@ namespace TeldaLin
 			// UstawKomunikat matches messages against.
 			_stringPolaczenia.Tag = nameof(_instancjaIAD.StringPolaczenia);
 			_uzytkownik.DataBindings.Add("Text", _instancjaIAD, nameof(_instancjaIAD.Uzytkownik));
-			System.Windows.Forms.Binding trescBinding = new Binding("Text", _instancjaIAD, nameof(_instancjaIAD.Nrewidy), true);
-			trescBinding.Format += NrewidyFormat;
-			trescBinding.Parse += NrewidyParse;
-			_nrewidy.DataBindings.Add(trescBinding);
+			System.Windows.Forms.Binding nrewidyBinding = new Binding("Text", _instancjaIAD, nameof(_instancjaIAD.Nrewidy), true);
+			nrewidyBinding.Format += NrewidyFormat;
+			nrewidyBinding.Parse += NrewidyParse;
+			_nrewidy.DataBindings.Add(nrewidyBinding);
 			_czyTest.CheckedChanged += (sender, args) =>
 			{
 				// Pushes the value into the instance at once, so Kontroluj checks what is on
