@@ -151,7 +151,7 @@ namespace TeldaLin
                 var koniec = DateTime.Now;
                 rezultat.Insert(0, new KomunikatIAD(RodzajeKomunikatuIAD.Informacja,
                     $"Zakończono synchronizację z AD: '{Domena}'",
-                    $"Zakończono o {koniec:HH:mm:ss (yyyy.MM.dd)}, w czasie: {(start - koniec).ToString("hh\\:mm\\:ss")}, przetwarzając {ilosc} pracowników"));
+                    $"Zakończono o {koniec:HH:mm:ss (yyyy.MM.dd)}, w czasie: {(koniec - start).ToString("hh\\:mm\\:ss")}, przetwarzając {ilosc} pracowników"));
                 if (!pCzyCichyTryb)
                     await rezultat.WpiszDoSladuAsync($"Przeprowadzono synchronizację z AD: '{Domena}'", this);
                 foreach (var k in rezultat)
