@@ -47,7 +47,7 @@ namespace TeldaLin
         }
 
         /// <summary>
-        /// Tworzy nowy komunikat body.
+        /// Tworzy nowy komunikat.
         /// </summary>
         public KomunikatIAD(RodzajeKomunikatuIAD pRodzaj, string pTytul, string pTresc = null)
         {
@@ -59,7 +59,7 @@ namespace TeldaLin
         }
 
         /// <summary>
-        /// Tworzy nowy komunikat body o błędzie systemu.
+        /// Tworzy nowy komunikat o błędzie systemu.
         /// </summary>
         public KomunikatIAD(Exception e, string pTytul = null)
         {

@@ -33,7 +33,7 @@ namespace TeldaLin
         }
 
         /// <summary>
-        /// Wstawia komunikaty do kolekcji w pVar lub głębokie kopie.
+        /// Wstawia do kolekcji komunikaty z pKomunikaty lub ich głębokie kopie.
         /// </summary>
         public KomunikatyIAD Insert(int pIndex, IEnumerable<KomunikatIAD> pKomunikaty, bool pCzyBezKlonowania = false)
         {
@@ -109,7 +109,7 @@ namespace TeldaLin
         }
 
         /// <summary>
-        /// Zastępuje kolekcję w tym obiekcie kolekcją komunikatów w pVar lub głębokie kopie.
+        /// Zastępuje kolekcję w tym obiekcie komunikatami z pKomunikaty lub ich głębokimi kopiami.
         /// </summary>
         public KomunikatyIAD Zastap(IEnumerable<KomunikatIAD> pKomunikaty, bool pCzyBezKlonowania = false)
         {

@@ -215,7 +215,7 @@ namespace TeldaLin
 
 		private void UstawKomunikat(Control pRodzic, KomunikatIAD pKomunikat)
 		{
-			//Ten call0back rekurencyjnie obiega komponenty okna, w poszukiwaniu źródła komunikatu,
+			//Ta metoda rekurencyjnie obiega komponenty okna w poszukiwaniu źródła komunikatu
 			if (pKomunikat == null || string.IsNullOrWhiteSpace(pKomunikat.Wlasciwosc)) return;
 
 			// Only the first binding of a control is compared with the message's property name.

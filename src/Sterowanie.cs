@@ -173,7 +173,7 @@ namespace TeldaLin
         public static string Tytul { get; set; } = "Integrator Talrorex-AD";
 
         /// <summary>
-        /// Ciche uruchomienie - w przypadku wystąpienia błędu nie wyświetlane jest complete mesage w oknie
+        /// Ciche uruchomienie - w przypadku wystąpienia błędu nie jest wyświetlany komunikat w oknie
         /// </summary>
         public static bool CzyCichyTryb { get; set; } = false;
 
